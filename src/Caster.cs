@@ -39,16 +39,14 @@ public class Caster : MonoBehaviour {
 	}
 	
 	public GameObject CastSpell(int mode){
-		// Cast only when that spell's clock has run out and mana covers its cost; an index past
-		// castClocks throws.
-		if(castClocks[mode]<=0 && mana>=manaCost[mode]){
-			return ForceCastSpell(mode,transform.position);	
-		}
-		return null;
-		
+		return CastSpell(mode,transform.position);
 	}
 	virtual public GameObject CastSpell(int mode,Vector3 pos){
+		// Cast only when that spell's clock has run out and mana covers its cost; the cast spends
+		// both.
 		if(castClocks[mode]<=0 && mana>=manaCost[mode]){
+			mana-=manaCost[mode];
+			castClocks[mode]=castDelay[mode];
 			return ForceCastSpell(mode,pos);	
 		}
 		return null;

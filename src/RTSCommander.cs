@@ -28,10 +28,6 @@ public class RTSCommander : MonoBehaviour
 
     //Stores the number of units belonging to this team's Commander
     private int intArmySize = 0;
-    /// <summary>
-    /// Only counts entries of myZones written in the last ListZones; later slots can still hold
-    /// zones from an earlier pass.
-    /// </summary>
     private int intZoneCount = 0;
 
 	//This Whiteboard contains all Commanders, their armies, and the zoning
@@ -133,9 +129,8 @@ public class RTSCommander : MonoBehaviour
     private void ListZones()
     {
 
-        // The array is not cleared, only the count, so slots at or past intZoneCount can hold
-        // zones from earlier passes.
         intZoneCount = 0;
+        myZones = new RTSNavZone[intMaxZoneCount];
 
         if (rwbdMyWhiteboard != null)
         {

@@ -608,9 +608,7 @@ public class RTSCursor : MonoBehaviour
 
         RTSCommandBeacon result = null;
 
-        // This checks cursorModeA rather than mode; a mode outside the beacon array still fails on
-        // the index below.
-        if (cursorModeA < cmdBcnBeacons.Length)
+        if (mode < cmdBcnBeacons.Length)
         {
 
             result = Instantiate(cmdBcnBeacons[mode], newPos, Quaternion.identity) as RTSCommandBeacon;
@@ -656,9 +654,8 @@ public class RTSCursor : MonoBehaviour
                     if (inputParameters.selectionBox.CornersDistance() > inputParameters.selectionThreshold)
                     {
 
-                        // This is the commander's own array, passed by ref, so units outside the
-                        // box are nulled inside it until the next ListArmy.
-                        RTSUnit[] candidateUnits = armyParameters.myCommander.myArmy;
+                        // A copy, so nulling the units outside the box leaves the commander's army whole.
+                        RTSUnit[] candidateUnits = RTSUtils.DeepCopyUnitList(ref armyParameters.myCommander.myArmy);
 
                         SelectUnits(ref candidateUnits, true);
 

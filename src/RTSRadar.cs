@@ -62,8 +62,7 @@ public class RTSRadar: MonoBehaviour{
 		allyCount=0;
 		enemyThreatRating=0;
 		allyThreatRating=0;
-		// Clears only the first 50 slots; the arrays hold storeSize (60) entries.
-		for(int i=0;i<50;i++){
+		for(int i=0;i<storeSize;i++){
 			localAllies[i]=null;
 			localEnemies[i]=null;
 		}
