@@ -78,6 +78,18 @@ public abstract class SceneTest
 		return unit;
 	}
 
+	/// <summary>A unit whose RTSUnit never runs: radars and queries see it, it stays where it is put.</summary>
+	protected static RTSUnit Dummy(int team, Vector3 position, int threat = 1)
+	{
+		RTSUnit unit = Add<RTSUnit>("Dummy" + team);
+		unit.enabled = false;
+		unit.gameObject.layer = UnitLayer;
+		unit.transform.position = position;
+		unit.armyParameters.intTeamNumber = team;
+		unit.combatParameters.threatRating = threat;
+		return unit;
+	}
+
 	/// <summary>A team 0 cursor with a selection box; beacons: plain, move (1), plain, target (3).</summary>
 	protected static RTSCursor Cursor()
 	{
