@@ -12,7 +12,6 @@ namespace UnityEngine
 		/// <summary>One fixed step a frame.</summary>
 		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	/// <summary>
@@ -34,7 +33,6 @@ namespace UnityEngine
 			Physics.Reset();
 			Input.Reset();
 			Time.time = 0;
-			Time.frameCount = 0;
 		}
 
 		/// <summary>Takes a GameObject and its children out of the scene: not found, not run, until Instantiate copies it in.</summary>
@@ -54,7 +52,6 @@ namespace UnityEngine
 		/// <summary>One frame: Start, FixedUpdate, physics and mouse messages, Update, then the destroys that are due.</summary>
 		public static void Step()
 		{
-			Time.frameCount++;
 			Time.time += Time.deltaTime;
 			List<Behaviour> pending;
 			while ((pending = Running().Where(b => !b.started).ToList()).Count > 0)

@@ -5,10 +5,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None, Tab, Space, LeftShift, LeftControl,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		Q, W, E, R,
-		Mouse0, Mouse1, Mouse2
+		None, Tab, LeftShift, Alpha1, Alpha2, Alpha3, Q, W, Mouse0, Mouse1
 	}
 
 	public static class Input

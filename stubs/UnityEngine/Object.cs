@@ -24,8 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return Alive(o); }
 
-		public static Object Instantiate(Object original) { return Instantiate(original, Vector3.zero, Quaternion.identity); }
-
 		/// <summary>Copies the whole hierarchy into the scene; references inside it point at the copy.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -119,7 +117,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeInHierarchy
 		{
@@ -194,13 +191,10 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string method) { Engine.Send(this, method, null, false, false); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method); }
 		public void SendMessage(string method, object value) { Engine.Send(this, method, value, true, false); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { SendMessage(method, value); }
 		public void BroadcastMessage(string method) { Engine.Send(this, method, null, false, true); }
-		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method); }
 		public void BroadcastMessage(string method, object value) { Engine.Send(this, method, value, true, true); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options) { BroadcastMessage(method, value); }
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
@@ -224,12 +218,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 
-		public void SendMessage(string method) { gameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value); }
-		public void BroadcastMessage(string method) { gameObject.BroadcastMessage(method); }
 		public void BroadcastMessage(string method, SendMessageOptions options) { gameObject.BroadcastMessage(method); }
-		public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions options) { gameObject.BroadcastMessage(method, value); }
 	}
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 
 		/// <summary>Ray distance to the surface, or -1 when the ray misses or starts inside.</summary>
 		internal virtual float Cast(Ray ray) { return -1; }
@@ -83,16 +82,12 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct LayerMask
@@ -134,7 +129,7 @@ namespace UnityEngine
 
 		static List<Collider> Active()
 		{
-			return Engine.Found(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToList();
+			return Engine.Found(typeof(Collider)).Cast<Collider>().ToList();
 		}
 
 		static bool Overlaps(Collider a, Collider b)
@@ -191,7 +186,7 @@ namespace UnityEngine
 				if (t >= 0 && t <= best)
 				{
 					best = t;
-					hit = new RaycastHit { point = ray.origin + ray.direction * t, distance = t, collider = c };
+					hit = new RaycastHit { point = ray.origin + ray.direction * t, collider = c };
 				}
 			}
 			return hit.collider != null;
