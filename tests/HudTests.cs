@@ -90,13 +90,7 @@ public class HudTests : SceneTest
 		Board(0, 0).gameObject.AddComponent<RTSCursorMouseClickDisable>();
 		Unit(0, new Vector3(20, 0, 0));
 		Engine.Step();
-		Mouse(0, 0);
-		Input.Press(KeyCode.Mouse0);
-		Engine.Step();
-		Mouse(30, 5);
-		Engine.Step(2);
-		Input.Release(KeyCode.Mouse0);
-		Engine.Step();
+		Drag(0, 0, 30, 5);
 		Assert.Empty(cursor.armyParameters.selectedUnits);
 	}
 

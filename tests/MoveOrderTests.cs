@@ -33,13 +33,7 @@ public class MoveOrderTests : SceneTest
 		commander.refreshFrameDelay = 1000;
 		RTSUnit a = Unit(0, Vector3.zero), b = Unit(0, new Vector3(5, 0, 0)), outside = Unit(0, new Vector3(30, 0, 0));
 		Engine.Step();
-		Mouse(-5, -5);
-		Input.Press(KeyCode.Mouse0);
-		Engine.Step();
-		Mouse(10, 5);
-		Engine.Step(2);
-		Input.Release(KeyCode.Mouse0);
-		Engine.Step();
+		Drag(-5, -5, 10, 5);
 		Assert.Equal(new[] { a, b }, cursor.armyParameters.selectedUnits);
 		Assert.True(a.indicators.selectionSwitch && b.indicators.selectionSwitch);
 		Assert.False(outside.indicators.selectionSwitch);

@@ -112,7 +112,17 @@ public abstract class SceneTest
 		Engine.Step();
 	}
 
-	protected static int Count<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType<T>().Length; }
+	/// <summary>Drags the primary button from one world point to another.</summary>
+	protected static void Drag(float fromX, float fromZ, float toX, float toZ)
+	{
+		Mouse(fromX, fromZ);
+		Input.Press(KeyCode.Mouse0);
+		Engine.Step();
+		Mouse(toX, toZ);
+		Engine.Step(2);
+		Input.Release(KeyCode.Mouse0);
+		Engine.Step();
+	}
 
 	protected static bool Gone(UnityEngine.Object o) { return o == null; }
 }
