@@ -57,14 +57,17 @@ public class CursorTests : SceneTest
 	}
 
 	[Fact]
-	public void OverAHudBoardNothingIsPlanted()
+	public void OverAHudBoardOrAnExclusionAreaNothingIsPlanted()
 	{
 		Battlefield();
-		Cursor();
-		BoxCollider board = Add<BoxCollider>("Board");
+		Cursor().inputParameters.exclusionMask = 1 << 11;
+		BoxCollider board = Add<BoxCollider>("Board"), exclusion = Add<BoxCollider>("Exclusion");
 		board.gameObject.layer = GuiLayer;
 		board.transform.position = new Vector3(1010, 0, 5);
+		exclusion.gameObject.layer = 11;
+		exclusion.transform.position = new Vector3(-10, 0, 5);
 		Click(KeyCode.Mouse0, 10, 5);
+		Click(KeyCode.Mouse0, -10, 5);
 		Assert.Empty(Planted());
 	}
 
