@@ -140,7 +140,7 @@ namespace UnityEngine
 				return Math.Abs(d.x) <= s.x && Math.Abs(d.y) <= s.y && Math.Abs(d.z) <= s.z;
 			}
 			if (a is BoxCollider) (a, b) = (b, a);
-			return Vector3.Distance(a.transform.position, b.Closest(a.transform.position)) <= a.Radius + b.Radius;
+			return Vector3.Distance(a.transform.position, b.Closest(a.transform.position)) <= a.Radius;
 		}
 
 		/// <summary>Enter once when two colliders begin to overlap, Stay while trigger pairs do.</summary>
