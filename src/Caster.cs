@@ -42,12 +42,15 @@ public class Caster : MonoBehaviour {
 		return CastSpell(mode,transform.position);
 	}
 	virtual public GameObject CastSpell(int mode,Vector3 pos){
-		// Cast only when that spell's clock has run out and mana covers its cost; the cast spends
-		// both.
+		// Cast only when that spell's clock has run out and mana covers its cost; a cast that makes
+		// a spell spends both.
 		if(castClocks[mode]<=0 && mana>=manaCost[mode]){
-			mana-=manaCost[mode];
-			castClocks[mode]=castDelay[mode];
-			return ForceCastSpell(mode,pos);	
+			GameObject newSpell=ForceCastSpell(mode,pos);
+			if(newSpell!=null){
+				mana-=manaCost[mode];
+				castClocks[mode]=castDelay[mode];
+			}
+			return newSpell;
 		}
 		return null;
 		

@@ -106,8 +106,7 @@ public class CommanderSpinMod : MonoBehaviour {
                     // per frame.
                     accumulator = 0;
 
-                    // This counter also advances on manual steps, so manual scrolling both counts
-                    // toward the limit and clears autoSpin when it reaches it.
+                    // This counter also advances on manual steps; AutoSpin restarts it from zero.
                     if (autoSpinCount < autoSpinInc -1)
                     {
                         autoSpinCount++;
@@ -116,6 +115,7 @@ public class CommanderSpinMod : MonoBehaviour {
                     {
                         autoSpinCount = 0;
                         autoSpin = false;
+                        autoSpinDirection = 0;
                     }
 
 
@@ -133,6 +133,7 @@ public class CommanderSpinMod : MonoBehaviour {
     public void AutoSpin(int dir)
     {
         autoSpinDirection = dir;
+        autoSpinCount = 0;
         Debug.Log("AUTOSPIN!");
         autoSpin = true;
     }

@@ -74,14 +74,8 @@ public class RTSNavZone : RTSNavNode
 	
 	public bool IsNeutral( RTSUnit u )
 	{
-		bool eqtr = myRadar.AllyThreatRating == myRadar.EnemyThreatRating;
-		
-		if ( myCommander.IsAlly( u ) )
-		{ 
-			return eqtr;
-		}
-		
-		return !eqtr;
+		//equal threat ratings are neutral to both sides
+		return myRadar.AllyThreatRating == myRadar.EnemyThreatRating;
 	}
 	
 	public bool IsHostile( RTSUnit u )

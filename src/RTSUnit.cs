@@ -101,6 +101,7 @@ public class RTSUnit : MonoBehaviour {
 			res.minAttackRange = other.minAttackRange;
 			res.maxChaseRange = other.maxChaseRange;
 			res.minChaseRange = other.minChaseRange;
+			res.minCombatDistance = other.minCombatDistance;
 			res.combatHealth = other.combatHealth;
 			res.bravery = other.bravery;
 			res.threatRating = other.threatRating;
@@ -289,7 +290,7 @@ public class RTSUnit : MonoBehaviour {
 		}
 	
 	/// <summary>
-	/// Order matters. TargetCheck reads targetDist from the previous frame, because DistanceChecks
+	/// Order matters. TargetCheck measures its target's distance itself, because DistanceChecks
 	/// runs after it. Movement handlers only write v3Destination, and SetDestination pushes the
 	/// final value to the agent at the end.
 	/// </summary>
@@ -370,8 +371,8 @@ public class RTSUnit : MonoBehaviour {
 			if(combatParameters.attackTarget == null){ //Attack move orders are based on picking up a target.
 				combatParameters.attackTarget = rtsrMyRadar.FindTarget();	
 			}else{
-					// Drops a target that has left radar reach. This uses last frame's distance.
-					if(targetDist > rtsrMyRadar.maxDistance){//Clever way of dropping a target too far away.
+					// Drops a target that has left radar reach, measured now.
+					if(Vector3.Distance(combatParameters.attackTarget.transform.position, transform.position) > rtsrMyRadar.maxDistance){//Clever way of dropping a target too far away.
 						combatParameters.attackTarget = null;
 						}
 				}

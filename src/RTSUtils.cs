@@ -261,7 +261,7 @@ public class RTSUtils : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Type matching ignores case; for "any" the result starts as a copy of the whole list.
+	/// Type matching ignores case; for "any" the result is the whole list without its nulls.
 	/// </summary>
 	public static RTSUnit[] FilterForType( ref RTSUnit[] list, string type )
 	{
@@ -269,7 +269,7 @@ public class RTSUtils : MonoBehaviour
 		
 		//for the case where "ANY" type is specified, just return original list
 		if ( type.ToLower() == "Any".ToLower() )
-		{ orderedList = DeepCopyUnitList( ref list ); }
+		{ orderedList = DeepCopyUnitList( ref list ); return GenUtils.CullNulls<RTSUnit>( ref orderedList ); }
 		int currIndex = 0;
 		foreach( RTSUnit unit in list )
 		{
@@ -290,7 +290,7 @@ public class RTSUtils : MonoBehaviour
 	{
 		RTSMoveCommandBeacon[] orderedList = new RTSMoveCommandBeacon[list.Length];
 		if ( type.ToLower() == "Any".ToLower() )
-		{ orderedList = GenUtils.DeepCopy<RTSMoveCommandBeacon>( ref list ); }
+		{ orderedList = GenUtils.DeepCopy<RTSMoveCommandBeacon>( ref list ); return GenUtils.CullNulls<RTSMoveCommandBeacon>( ref orderedList ); }
 		
 		int currIndex = 0;
 		foreach( RTSMoveCommandBeacon beacon in list )

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Screen-space drag box: anchored where activateKey goes down, its other corner follows the mouse
-/// while the key is held.
+/// while the key is held, and selection mode ends when it is released.
 /// </summary>
 public class SelectionBoxManager : MonoBehaviour {
 	public KeyCode activateKey = KeyCode.Mouse0;
@@ -30,6 +30,9 @@ public class SelectionBoxManager : MonoBehaviour {
 			}
 		if(selectionMode && Input.GetKey(activateKey)){
 			corner = Input.mousePosition;
+			}
+		if(Input.GetKeyUp(activateKey)){
+			selectionMode = false;
 			}
 		}
 	

@@ -124,6 +124,7 @@ public class CursorTests : SceneTest
 		Assert.Equal(new Vector3(10, 2, 5), unit.navigationParameters.v3Post);
 		Assert.Same(cursor, RTSCursor.FindCursor(0));
 		Assert.Null(RTSCursor.FindCursor(1));
+		Click(KeyCode.Mouse0, -10, 5);
 		cursor.SetActive(false);
 		Assert.False(cursor.gameObject.activeSelf);
 	}

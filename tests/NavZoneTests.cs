@@ -24,13 +24,15 @@ public class NavZoneTests : SceneTest
 		Assert.False(zone.renderer.enabled);
 		Assert.True(held.activeSelf);
 		Assert.False(lost.activeSelf);
-		RTSUnit enemy = Dummy(1, new Vector3(2, 0, 0));
+		RTSUnit enemy = Dummy(1, new Vector3(40, 0, 0));
 		RTSUnit ally = Dummy(0, new Vector3(30, 0, 0));
+		Assert.True(zone.IsNeutral(ally) && zone.IsNeutral(enemy));
+		enemy.transform.position = new Vector3(2, 0, 0);
 		Engine.Step(2);
 		Assert.False(held.activeSelf);
 		Assert.True(lost.activeSelf);
 		Assert.True(zone.IsHostile(ally) && !zone.IsFriendly(ally) && !zone.IsNeutral(ally));
-		Assert.True(!zone.IsHostile(enemy) && zone.IsFriendly(enemy) && zone.IsNeutral(enemy));
+		Assert.True(!zone.IsHostile(enemy) && zone.IsFriendly(enemy) && !zone.IsNeutral(enemy));
 	}
 
 	[Fact]

@@ -84,10 +84,11 @@ public class RetreatTests : SceneTest
 	}
 
 	[Fact]
-	public void DamageTurnsItOnTheAttackerUnlessReturnFireIsOffAndResetRestoresCombatParams()
+	public void DamageTurnsItOnTheAttackerOutsideItsRadarUnlessReturnFireIsOffAndResetRestoresCombatParams()
 	{
-		RTSUnit unit = Unit(0, Vector3.zero);
-		RTSUnit first = Dummy(1, new Vector3(50, 0, 0)), second = Dummy(1, new Vector3(60, 0, 0));
+		RTSUnit unit = Unit(0, Vector3.zero, damage: 1, radarRadius: 2);
+		unit.combatParameters.minCombatDistance = 4;
+		RTSUnit first = Unit(1, new Vector3(9, 0, 0), radarRadius: 2), second = Dummy(1, new Vector3(60, 0, 0));
 		Engine.Step();
 		unit.TakeDamage(first, 2);
 		Assert.Same(first, unit.combatParameters.attackTarget);
@@ -95,7 +96,11 @@ public class RetreatTests : SceneTest
 		unit.TakeDamage(second, 1);
 		Assert.Same(first, unit.combatParameters.attackTarget);
 		Assert.Equal(7, unit.GetComponent<Killable>().health);
+		Engine.Step(3);
+		Assert.Same(first, unit.combatParameters.attackTarget);
+		Assert.Equal(9, first.GetComponent<Killable>().health);
 		unit.ResetCombatParams();
+		Assert.Equal(4, unit.combatParameters.minCombatDistance);
 		Assert.True(unit.combatParameters.returnFire);
 		Assert.Null(unit.combatParameters.attackTarget);
 		Assert.Equal("Unit0", unit.combatParameters.type);

@@ -7,10 +7,12 @@ public class SpellTests : SceneTest
 	public void CasterSpendsManaStartsTheCooldownAndRegenerates()
 	{
 		Caster caster = Add<Caster>("Caster");
-		caster.spellObjects = new[] { Prefab<Spell>("Spell").gameObject };
-		caster.manaCost = new[] { 4 };
-		caster.castDelay = new[] { 1f };
+		caster.spellObjects = new[] { Prefab<Spell>("Spell").gameObject, null };
+		caster.manaCost = new[] { 4, 2 };
+		caster.castDelay = new[] { 1f, 1f };
 		Engine.Step();
+		Assert.Null(caster.CastSpell(1));
+		Assert.Equal(10, caster.mana);
 		GameObject spell = caster.CastSpell(0);
 		Assert.Same(caster, spell.GetComponent<Spell>().myCaster);
 		Assert.Equal(6, caster.mana);

@@ -12,15 +12,9 @@ public class StandingOrderControlTests : SceneTest
 		return knob;
 	}
 
-	[Fact]
-	public void SpinningTheKnobRaisesTheOrderAndTheDisplayShowsIt()
+	/// <summary>Drags the mouse rightwards across the knob.</summary>
+	static void SpinRight()
 	{
-		Battlefield();
-		RTSCommander commander = RTSUtils.FindCommander(0);
-		Knob(CommanderSpinMod.ModType.ChaseRange);
-		StandingOrdersDisplay display = Add<StandingOrdersDisplay>("Display");
-		display.type = RTSWhiteboard.StandingOrderType.ChaseRange;
-		Engine.Step();
 		Mouse(0, 0);
 		Input.Press(KeyCode.Mouse0);
 		Engine.Step();
@@ -31,17 +25,35 @@ public class StandingOrderControlTests : SceneTest
 		}
 		Input.Release(KeyCode.Mouse0);
 		Engine.Step();
+	}
+
+	[Fact]
+	public void SpinningTheKnobRaisesTheOrderAndTheDisplayShowsIt()
+	{
+		Battlefield();
+		RTSCommander commander = RTSUtils.FindCommander(0);
+		Knob(CommanderSpinMod.ModType.ChaseRange);
+		StandingOrdersDisplay display = Add<StandingOrdersDisplay>("Display");
+		display.type = RTSWhiteboard.StandingOrderType.ChaseRange;
+		Engine.Step();
+		SpinRight();
 		Assert.True(commander.standingOrders.chaseRange > 15);
 		Assert.Equal(commander.standingOrders.chaseRange.ToString(), display.GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
-	public void AutoSpinStepsTheOrderTenTimes()
+	public void AutoSpinStepsTheOrderTenTimesFromItsStartAndThenLeavesTheDirectionToTheKnob()
 	{
 		Battlefield();
-		Knob(CommanderSpinMod.ModType.Bravery).AutoSpin(1);
+		RTSCommander commander = RTSUtils.FindCommander(0);
+		CommanderSpinMod knob = Knob(CommanderSpinMod.ModType.ChaseRange);
+		knob.AutoSpin(1);
+		for (int i = 0; i < 300 && commander.standingOrders.chaseRange < 18; i++) Engine.Step();
+		knob.AutoSpin(-1);
 		Engine.Step(300);
-		Assert.Equal(11, RTSUtils.FindCommander(0).standingOrders.bravery);
+		Assert.Equal(8, commander.standingOrders.chaseRange);
+		SpinRight();
+		Assert.True(commander.standingOrders.chaseRange > 8);
 	}
 
 	[Fact]

@@ -40,13 +40,13 @@ public class UtilsTests : SceneTest
 	[Fact]
 	public void FilterForTypeIgnoresCaseAndAnyKeepsEveryUnit()
 	{
-		RTSUnit tank = Typed("Tank"), jeep = Typed("jeep");
-		RTSUnit[] units = { tank, null, jeep };
+		RTSUnit anyUnit = Typed("Any"), tank = Typed("Tank"), jeep = Typed("jeep");
+		RTSUnit[] units = { tank, null, jeep, anyUnit };
 		Assert.Equal(new[] { tank }, RTSUtils.FilterForType(ref units, "TANK"));
-		Assert.Equal(new[] { tank, jeep }, RTSUtils.FilterForType(ref units, "any"));
-		RTSMoveCommandBeacon anyBeacon = Add<RTSMoveCommandBeacon>(), jeepBeacon = Add<RTSMoveCommandBeacon>();
+		Assert.Equal(new[] { tank, jeep, anyUnit }, RTSUtils.FilterForType(ref units, "any"));
+		RTSMoveCommandBeacon anyBeacon = Add<RTSMoveCommandBeacon>(), jeepBeacon = Add<RTSMoveCommandBeacon>(), lastBeacon = Add<RTSMoveCommandBeacon>();
 		jeepBeacon.type = "Jeep";
-		RTSMoveCommandBeacon[] beacons = { anyBeacon, jeepBeacon };
+		RTSMoveCommandBeacon[] beacons = { anyBeacon, jeepBeacon, lastBeacon };
 		Assert.Equal(new[] { jeepBeacon }, RTSUtils.FilterForType(ref beacons, "JEEP"));
 		Assert.Equal(beacons, RTSUtils.FilterForType(ref beacons, "Any"));
 	}
