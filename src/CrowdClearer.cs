@@ -70,7 +70,7 @@ public class CrowdClearer : MonoBehaviour {
 				//Get two distances, for removal and clearance checking.
 				float dist=Vector3.Distance(encounterList[i].transform.position,transform.position);
 					// Units beyond farDist leave the list and collide again; later entries shift
-					// down one slot.
+					// down one slot, and the one shifted into slot i is checked next.
 					if(dist >= farDist){
 						Physics.IgnoreCollision(encounterList[i].collider,this.collider,false);
 						ec-=1;
@@ -78,6 +78,8 @@ public class CrowdClearer : MonoBehaviour {
 						for(int j=i;j<encounterList.Length-1;j++){
 							encounterList[j]=encounterList[j+1];
 					}
+						encounterList[encounterList.Length-1]=null;
+						i--;
 				}else{
 					// Only an obstacle that moves this frame pushes nearby units; a still one
 					// leaves them alone.
@@ -95,7 +97,7 @@ public class CrowdClearer : MonoBehaviour {
 		//Basic Sanity Check. Crowd Size is based on Encounter List.
 		//Instead of Pushing agents in constant contact, it just pushes away the crowds.
 		//The distances should be set at 1.5 5 for this.
-		if(encounterList.Length >= crowdCount){
+		if(ec >= crowdCount){
 			PushUnit(u, false);	
 		}
 	}

@@ -11,8 +11,10 @@ public class LightningEffect : MonoBehaviour
 	void Start () 
 	{
 		initLineRend();
-		// Removes itself after duration seconds, whatever happens to origin or target.
+		// Removes itself and the material it made after duration seconds, whatever happens to
+		// origin or target.
 		Destroy( this.gameObject, duration);
+		Destroy( line.material, duration);
 	}
 	
 	// Update is called once per frame

@@ -221,10 +221,13 @@ public class RTSCursor : MonoBehaviour
         if (inputParameters.selectionBox == null)
         {
             // Key and threshold are copied only when the box is found here, not when one is
-            // assigned in the inspector.
+            // assigned in the inspector; with none in the scene the cursor goes without.
             inputParameters.selectionBox = FindObjectOfType<SelectionBoxManager>();
-            inputParameters.selectionBox.activateKey = inputParameters.selectionModeKey;
-            inputParameters.selectionBox.selectionThreshold = inputParameters.selectionThreshold;
+            if (inputParameters.selectionBox != null)
+            {
+                inputParameters.selectionBox.activateKey = inputParameters.selectionModeKey;
+                inputParameters.selectionBox.selectionThreshold = inputParameters.selectionThreshold;
+            }
         }
 
         if (inputParameters.hudCam == null)
@@ -274,8 +277,7 @@ public class RTSCursor : MonoBehaviour
 
         }
 
-        // With no offsetAmounts the memories stay null, and SetMode would then fail on any mode
-        // key.
+        // With no offsetAmounts there is only offset 0, so the memories get one slot.
         if (inputParameters.offsetAmounts.Length !=0)
         {
 
@@ -292,12 +294,26 @@ public class RTSCursor : MonoBehaviour
             }
 
         }
+        else
+        {
+            offsetMemModeA = new int[1];
+            offsetMemModeB = new int[1];
+        }
 
     }
 
     // Update is called once per frame
     void Update()
     {
+        // Keys are read here, once a frame, since key down and up last one frame and a frame can
+        // have no fixed step or several. Multi-touch skips tracking and key handling so a
+        // two-finger gesture cannot plant beacons, but cooldowns still run.
+        if (Input.touchCount <= 1)
+        {
+            TrackCursor();
+
+            CheckKeys();
+        }
 
         SetMode();
 
@@ -305,14 +321,6 @@ public class RTSCursor : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Multi-touch skips tracking and key handling so a two-finger gesture cannot plant
-        // beacons, but cooldowns still run.
-        if (Input.touchCount <= 1)
-        {
-            TrackCursor();
-
-            CheckKeys();
-        }
 
         ManageClocks();
 
@@ -767,7 +775,7 @@ public class RTSCursor : MonoBehaviour
     {
 
         //offsetCheck
-        if (inputParameters.offsetKeys.Length == inputParameters.offsetAmounts.Length)
+        if (inputParameters.offsetAmounts.Length != 0 && inputParameters.offsetKeys.Length == inputParameters.offsetAmounts.Length)
         {
 
             if (Input.GetKeyDown(inputParameters.offsetCycleKey))

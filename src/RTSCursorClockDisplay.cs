@@ -33,12 +33,14 @@ public class RTSCursorClockDisplay : MonoBehaviour
 			if ( cd > 0 )
 			{
 				txt.text = cd.ToString("0.00");
-				waitIcon.SetActive( true ); 
+				if ( waitIcon != null )
+				{ waitIcon.SetActive( true ); }
 			}
 			else
 			{ 
 				txt.text = string.Empty; 
-				waitIcon.SetActive( false ); 
+				if ( waitIcon != null )
+				{ waitIcon.SetActive( false ); }
 			}
 		}
 	}

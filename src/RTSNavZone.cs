@@ -100,11 +100,11 @@ public class RTSNavZone : RTSNavNode
 	protected void ZoneInit()
 	{
 		myRadar = GetComponent<RTSRadar>();
-		myRadar.intTeamNumber = intTeamNumber;
 		if ( myCommander == null )
 		{ myCommander = RTSWhiteboard.FindCommander( intTeamNumber ); }
 		else
 		{ intTeamNumber = myCommander.intTeamNumber; }
+		myRadar.intTeamNumber = intTeamNumber;
 		myRadar.myCommander = myCommander;
 	}
 }

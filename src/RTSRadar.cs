@@ -108,9 +108,6 @@ public class RTSRadar: MonoBehaviour{
 
 	//Basics. Adds Targets to list.
 	void OnTriggerEnter(Collider other){
-		// Once a unit is seen, further contacts with it are ignored until RemoveFarObjects turns
-		// collisions back on, so each unit enters the list once.
-		Physics.IgnoreCollision(other,this.collider,true);
 		RTSUnit target= other.gameObject.GetComponent<RTSUnit>();
 		//Assuming its a unit.
 		if(myCommander!=null && target!=null){
@@ -129,6 +126,9 @@ public class RTSRadar: MonoBehaviour{
 		// Keeps one slot free, so at most Length-1 (59) units are stored; any more are dropped
 		// without counting their threat.
 		if(enemyCount+1<localEnemies.Length){
+			// Once a unit is stored, further contacts with it are ignored until RemoveFarObjects
+			// turns collisions back on, so each unit enters the list once.
+			Physics.IgnoreCollision(newEnemy.collider,this.collider,true);
 			localEnemies[enemyCount]=newEnemy;
 			enemyThreatRating+=newEnemy.combatParameters.threatRating;
 			enemyCount++;	
@@ -137,6 +137,7 @@ public class RTSRadar: MonoBehaviour{
 	}
 	void AddAlly(RTSUnit newAlly){
 		if(allyCount+1<localAllies.Length){
+			Physics.IgnoreCollision(newAlly.collider,this.collider,true);
 			localAllies[allyCount]=newAlly;
 			allyThreatRating+=newAlly.combatParameters.threatRating;
 			allyCount++;

@@ -326,7 +326,7 @@ public class RTSUnit : MonoBehaviour {
 	
 	/// <summary>
 	/// While linked, these four values are overwritten every frame, so edits made in the inspector
-	/// or at runtime do not last.
+	/// or at runtime do not last; the radar reach follows the chase range.
 	/// </summary>
 	public void CheckStandingOrders(){
 		//first we see if we are supposed to listen to the commander.
@@ -335,6 +335,7 @@ public class RTSUnit : MonoBehaviour {
 			combatParameters.bravery = armyParameters.cdrMyCommander.standingOrders.bravery;
 			combatParameters.maxChaseRange = armyParameters.cdrMyCommander.standingOrders.chaseRange;
 			combatParameters.minCombatDistance = armyParameters.cdrMyCommander.standingOrders.minCombatRange;
+			rtsrMyRadar.maxDistance = combatParameters.maxChaseRange + 10;
 			}
 		}
 	
@@ -628,9 +629,9 @@ public class RTSUnit : MonoBehaviour {
 	
 	public bool ordersChanged(){
 		return prevStandingOrders.bravery != combatParameters.bravery ||
-			prevStandingOrders.chaseRange != combatParameters.maxChaseRange ||
+			prevStandingOrders.chaseRange != (int)combatParameters.maxChaseRange ||
 			prevStandingOrders.combatHealth != combatParameters.combatHealth||
-			prevStandingOrders.minCombatRange != combatParameters.minCombatDistance;
+			prevStandingOrders.minCombatRange != (int)combatParameters.minCombatDistance;
 		}
 	
 	public void SetDestination(Vector3 newDest){

@@ -101,6 +101,38 @@ public class CursorTests : SceneTest
 	}
 
 	[Fact]
+	public void WithoutSelectionBoxOrOffsetPagesTheCursorStartsAndTakesModeKeys()
+	{
+		Battlefield();
+		RTSCursor cursor = Cursor();
+		Object.FindObjectOfType<SelectionBoxManager>().gameObject.SetActive(false);
+		cursor.inputParameters.primaryModeKeys = new[] { KeyCode.Alpha1, KeyCode.Alpha2, KeyCode.Alpha3 };
+		cursor.cmdBcnBeacons[2].castOnModeSelect = true;
+		Mouse(10, 5);
+		Engine.Step();
+		Input.Press(KeyCode.Tab);
+		Input.Press(KeyCode.Alpha3);
+		Engine.Step();
+		Input.Release(KeyCode.Alpha3);
+		Engine.Step();
+		Assert.Equal(new Vector3(10, 2, 5), Planted().Single().transform.position);
+		Assert.Equal(0, cursor.PrimaryCursorMode);
+	}
+
+	[Fact]
+	public void KeysAreReadOnEveryFrameWhateverItsFixedSteps()
+	{
+		Battlefield();
+		RTSCursor cursor = Cursor();
+		Time.deltaTime = 0.01f;
+		Engine.Step();
+		cursor.PrimaryCursorMode = 2;
+		Click(KeyCode.Mouse0, 10, 5);
+		Assert.Equal("Plain(Clone)", Planted().Single().name);
+		Assert.Equal(0, cursor.PrimaryCursorMode);
+	}
+
+	[Fact]
 	public void APrimaryModeOutsideTheBeaconsDoesNotStopASecondaryPlant()
 	{
 		Battlefield();

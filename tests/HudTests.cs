@@ -30,7 +30,13 @@ public class HudTests : SceneTest
 		count.mode = 1;
 		RTSCursorCastCount unlimited = Hud<RTSCursorCastCount>("Unlimited");
 		RTSCursorClockDisplay clock = Hud<RTSCursorClockDisplay>("Clock", "highlight");
+		Hud<RTSCursorClockDisplay>("Iconless");
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
 		Engine.Step();
+		System.Console.SetOut(console);
+		Assert.DoesNotContain("Error in", log.ToString());
 		Assert.True(Gone(unlimited));
 		Assert.Equal("2", count.GetComponent<TextMesh>().text);
 		Assert.False(count.waitIcon.activeSelf);
@@ -39,7 +45,7 @@ public class HudTests : SceneTest
 		Assert.Equal("0", count.GetComponent<TextMesh>().text);
 		Assert.True(count.waitIcon.activeSelf);
 		Click(KeyCode.Mouse0, -10, 5);
-		Assert.Equal("0.96", clock.GetComponent<TextMesh>().text);
+		Assert.Equal("0.98", clock.GetComponent<TextMesh>().text);
 		Assert.True(clock.waitIcon.activeSelf);
 		Engine.Step(50);
 		Assert.Equal("", clock.GetComponent<TextMesh>().text);

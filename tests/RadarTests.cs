@@ -26,6 +26,21 @@ public class RadarTests : SceneTest
 	}
 
 	[Fact]
+	public void AUnitSeenBeforeTheCommanderIsFoundIsSeenWhenItComesBack()
+	{
+		RTSRadar radar = Add<RTSRadar>("Radar");
+		radar.GetComponent<SphereCollider>().radius = 20;
+		RTSUnit enemy = Dummy(1, new Vector3(5, 0, 0));
+		Engine.Step();
+		Commander(0, 1);
+		enemy.transform.position = new Vector3(35, 0, 0);
+		Engine.Step(20);
+		enemy.transform.position = new Vector3(5, 0, 0);
+		Engine.Step();
+		Assert.Equal(1, radar.EnemyCount);
+	}
+
+	[Fact]
 	public void FindTargetTakesTheClosestOfTheHighestPriorityRow()
 	{
 		RTSRadar radar = Add<RTSRadar>("Radar");

@@ -8,8 +8,9 @@ public class SceneryTests : SceneTest
 	{
 		CrowdClearer clearer = Add<CrowdClearer>("Clearer");
 		clearer.GetComponent<SphereCollider>().radius = 3;
-		RTSUnit unit = Dummy(0, new Vector3(2, 0, 0));
+		RTSUnit alone = Dummy(0, new Vector3(-2, 0, 0)), unit = Dummy(0, new Vector3(2, 0, 0));
 		Engine.Step();
+		Assert.Equal(0, alone.navigationParameters.breakTime);
 		Assert.Equal(new Vector3(2.5f, 0, 0), unit.navigationParameters.v3Destination);
 		Assert.Equal(1.5f, unit.navigationParameters.breakTime);
 		Assert.False(unit.navigationParameters.manPost);

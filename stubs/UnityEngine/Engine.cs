@@ -9,9 +9,10 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime = 0.02f;
-		/// <summary>One fixed step a frame.</summary>
-		public static float fixedDeltaTime { get { return deltaTime; } }
+		/// <summary>FixedUpdate runs once for each fixedDeltaTime that a frame's deltaTime brings due.</summary>
+		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; internal set; }
+		internal static float fixedTimeDue;
 	}
 
 	/// <summary>
@@ -33,6 +34,8 @@ namespace UnityEngine
 			Physics.Reset();
 			Input.Reset();
 			Time.time = 0;
+			Time.deltaTime = Time.fixedDeltaTime = 0.02f;
+			Time.fixedTimeDue = 0;
 		}
 
 		/// <summary>Takes a GameObject and its children out of the scene: not found, not run, until Instantiate copies it in.</summary>
@@ -49,10 +52,11 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) Step();
 		}
 
-		/// <summary>One frame: Start, FixedUpdate, physics and mouse messages, Update, then the destroys that are due.</summary>
+		/// <summary>One frame: Start, the fixed steps due, physics and mouse messages, Update, then the destroys that are due.</summary>
 		public static void Step()
 		{
 			Time.time += Time.deltaTime;
+			Time.fixedTimeDue += Time.deltaTime;
 			List<Behaviour> pending;
 			while ((pending = Running().Where(b => !b.started).ToList()).Count > 0)
 				foreach (Behaviour b in pending)
@@ -60,7 +64,8 @@ namespace UnityEngine
 					b.started = true;
 					Call(b, "Start", null, false);
 				}
-			foreach (Behaviour b in Running().Where(b => b.started).ToList()) Call(b, "FixedUpdate", null, false);
+			for (; Time.fixedTimeDue >= Time.fixedDeltaTime; Time.fixedTimeDue -= Time.fixedDeltaTime)
+				foreach (Behaviour b in Running().Where(b => b.started).ToList()) Call(b, "FixedUpdate", null, false);
 			Physics.Step();
 			Input.SendMouseMessages();
 			foreach (Behaviour b in Running().Where(b => b.started).ToList()) Call(b, "Update", null, false);
@@ -102,13 +107,13 @@ namespace UnityEngine
 			{
 				DestroyNow(t.gameObject);
 			}
-			else
+			else if (target is Component c)
 			{
-				Component c = (Component)target;
 				if (c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable", null, false);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
+			else target.destroyed = true;
 		}
 
 		/// <summary>Sends a state message to an object and its active children.</summary>
