@@ -40,7 +40,7 @@ public class RTSUnit : MonoBehaviour {
 		/// </summary>
 		public bool ArrivedAtBcn{
 			get{
-				return !(myMoveBeacon != null)||myMoveBeacon.SubjectArrived;
+				return myMoveBeacon == null||myMoveBeacon.SubjectArrived;
 				}
 			}
 		
