@@ -41,11 +41,8 @@ public class CrowdClearer : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 
 		RTSUnit u=other.gameObject.GetComponent<RTSUnit>();
-		//Return false if the two colliders belong to the same Root Object
-		bool condition = u!=null && other.transform.root!=transform.root;
-
 		//When agents within same Object, pass.
-		if(condition){
+		if(u!=null && other.transform.root!=transform.root){
 			AddEncounter(u);
 			Physics.IgnoreCollision(other,this.collider);
 			PushUnit(u);

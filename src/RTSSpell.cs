@@ -29,9 +29,8 @@ public class RTSSpell : Spell
 				Caster cstCaster = myCaster.GetComponent<Caster>(); 
 				if ( cstCaster != null ) 
 				{
-					RTSUnit myCast = cstCaster.GetComponent<RTSUnit>();
-					rtsuMyCaster = myCast;
-					return myCast;
+					rtsuMyCaster = cstCaster.GetComponent<RTSUnit>();
+					return rtsuMyCaster;
 				}
 			}
 			

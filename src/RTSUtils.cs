@@ -307,8 +307,7 @@ public class RTSUtils : MonoBehaviour
 	
 	public static RTSUnit[] DeepCopyUnitList( ref RTSUnit[] original )
 	{
-		RTSUnit[] temp = GenUtils.DeepCopy<RTSUnit>( ref original );
-		return temp;
+		return GenUtils.DeepCopy<RTSUnit>( ref original );
 	}
 	
 	public static void EnableList( ref GameObject[] list, bool mode )
@@ -327,7 +326,6 @@ public class RTSUtils : MonoBehaviour
 		float randRangeZ = Random.Range( minRange, maxRange );
 		Vector3 randomOffset = new Vector3( Random.Range( -randRangeX, randRangeX ), 0, 
 			Random.Range( -randRangeZ, randRangeZ ) );
-		Vector3 endVal = anchor + randomOffset;
-		return endVal;
+		return anchor + randomOffset;
 	}
 }
