@@ -41,7 +41,7 @@ public class HealthBar : MonoBehaviour {
 		}
 		
 		//Gets ratio. Scales bar size and position to suit.
-		ratio = ((float)health/(float)maxHealth);
+		ratio = ((float)health/maxHealth);
 		transform.localScale= new Vector3(fullScale*ratio,origScale.y,origScale.z );
 	}
 }

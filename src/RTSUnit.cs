@@ -440,7 +440,7 @@ public class RTSUnit : MonoBehaviour {
 			}
 		// Integer percent. For example, 7 of 20 health gives 35. It is compared against
 		// combatHealth, which is also a percent.
-		int healthPercent = (int)((float)myKillable.health/(float)myKillable.maxHealth * 100);
+		int healthPercent = (int)((float)myKillable.health/myKillable.maxHealth * 100);
 		// Example: own threat 1 + allies 2 + bravery 1 = 4. Against an enemy rating of 3, the unit
 		// fights. Against 4, it flees.
 		if(combatParameters.threatRating+rtsrMyRadar.AllyThreatRating+combatParameters.bravery > rtsrMyRadar.EnemyThreatRating && healthPercent >= combatParameters.combatHealth){
