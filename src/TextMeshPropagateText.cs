@@ -31,16 +31,16 @@ public class TextMeshPropagateText : MonoBehaviour {
 		SyncText(qacTextMesh);
 	}
 
-	private void SyncText(TextMesh scd) {
-		if (scd != null) {
+	private void SyncText(TextMesh parentText) {
+		if (parentText != null) {
 			// Recursion reaches every descendant TextMesh, but a child lacking one blocks its own
 			// subtree.
-			foreach (Transform child in scd.transform) {
-				TextMesh csd = child.GetComponent<TextMesh> ();
-				if (csd != null) {
-					csd.text = scd.text;
-					csd.fontSize = scd.fontSize;
-					SyncText (csd);
+			foreach (Transform child in parentText.transform) {
+				TextMesh childText = child.GetComponent<TextMesh> ();
+				if (childText != null) {
+					childText.text = parentText.text;
+					childText.fontSize = parentText.fontSize;
+					SyncText (childText);
 				}
 			}
 		
