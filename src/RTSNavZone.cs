@@ -60,16 +60,16 @@ public class RTSNavZone : RTSNavNode
 	public bool IsFriendly( RTSUnit u )
 	{
 		//is my threat rating balanced or dominant and outweighs zero enemy rating
-		bool ittr = ( (myRadar.AllyThreatRating > myRadar.EnemyThreatRating) || myRadar.EnemyThreatRating == 0 ) ;
+		bool alliesHold = ( (myRadar.AllyThreatRating > myRadar.EnemyThreatRating) || myRadar.EnemyThreatRating == 0 ) ;
 		
 		// For a unit that is not an ally the result is inverted, so it reads friendly when the
 		// allied side does not lead.
 		if ( myCommander.IsAlly( u ) )
 		{
-			return ittr;
+			return alliesHold;
 		}
 		
-		return !ittr;//or implicitly not an ally
+		return !alliesHold;//or implicitly not an ally
 	}
 	
 	public bool IsNeutral( RTSUnit u )
@@ -81,16 +81,16 @@ public class RTSNavZone : RTSNavNode
 	public bool IsHostile( RTSUnit u )
 	{
 		//are the enemies stronger than the allies
-		bool etgtr = myRadar.AllyThreatRating < myRadar.EnemyThreatRating;
+		bool enemiesLead = myRadar.AllyThreatRating < myRadar.EnemyThreatRating;
 		
 		// For a non-ally the result is inverted: it counts as hostile when allies are at least as
 		// strong.
 		if ( myCommander.IsAlly( u ) )
 		{
-			return etgtr;
+			return enemiesLead;
 		}
 
-		return !etgtr;
+		return !enemiesLead;
 	}
 	
 	/// <summary>

@@ -62,11 +62,11 @@ public class RTSWeapon : MonoBehaviour {
 						sourcePoint = firingPoint;
 						}
 					
-					RTSBullet fd = Instantiate(damageObj, sourcePoint.position, transform.rotation) as RTSBullet;
-					fd.damage = damage;
-					fd.target = target;
-					fd.myMaster = myMaster;
-					fd.myWeapon = this;
+					RTSBullet bullet = Instantiate(damageObj, sourcePoint.position, transform.rotation) as RTSBullet;
+					bullet.damage = damage;
+					bullet.target = target;
+					bullet.myMaster = myMaster;
+					bullet.myWeapon = this;
 					}
 				
 				// Setting health to 0 leaves destruction to Killable.
